@@ -17,9 +17,9 @@ namespace UpdateSoft
             }
             if (File.Exists(s))
             {
-                int wz = s.LastIndexOf('\\');
+                int wz = s.LastIndexOf(Path.DirectorySeparatorChar);
                 string chen = s.Substring(0, wz);
-                string xu = chen.Substring(0, chen.LastIndexOf('\\'));
+                string xu = chen.Substring(0, chen.LastIndexOf(Path.DirectorySeparatorChar));
                 DirectoryInfo d = new DirectoryInfo(chen);
                 FileInfo[] v = d.GetFiles();
                 foreach (FileInfo n in v)
@@ -29,7 +29,7 @@ namespace UpdateSoft
                         try
                         {
                             i++;
-                            string p = xu + "\\" + n.Name;
+                            string p = xu + Path.DirectorySeparatorChar + n.Name;
                             File.Delete(p);
                             n.MoveTo(p);
                         }
