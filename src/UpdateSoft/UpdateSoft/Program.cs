@@ -8,19 +8,19 @@ namespace UpdateSoft
     {
         static void Main(string[] args)
         {
-            string s = "";
+            string programPath = "";
             for (int i = 0; i < args.Length; i++)
             {
                 if (i == 0)
-                    s = args[i]; else
-                    s += " " + args[i];
+                    programPath = args[i]; else
+                    programPath += " " + args[i];
             }
-            if (File.Exists(s))
+            if (File.Exists(programPath))
             {
-                int wz = s.LastIndexOf(Path.DirectorySeparatorChar);
-                string chen = s.Substring(0, wz);
-                string xu = chen.Substring(0, chen.LastIndexOf(Path.DirectorySeparatorChar));
-                DirectoryInfo d = new DirectoryInfo(chen);
+                int lastSeparator = programPath.LastIndexOf(Path.DirectorySeparatorChar);
+                string updateFolder = programPath.Substring(0, lastSeparator);
+                string appFolder = updateFolder.Substring(0, updateFolder.LastIndexOf(Path.DirectorySeparatorChar));
+                DirectoryInfo d = new DirectoryInfo(updateFolder);
                 FileInfo[] v = d.GetFiles();
                 foreach (FileInfo n in v)
                 {
@@ -29,9 +29,9 @@ namespace UpdateSoft
                         try
                         {
                             i++;
-                            string p = xu + Path.DirectorySeparatorChar + n.Name;
-                            File.Delete(p);
-                            n.MoveTo(p);
+                            string targetPath = appFolder + Path.DirectorySeparatorChar + n.Name;
+                            File.Delete(targetPath);
+                            n.MoveTo(targetPath);
                         }
                         catch (Exception t)
                         {
@@ -45,7 +45,7 @@ namespace UpdateSoft
                         break;
                     }
                 }
-                Process.Start(xu + s.Substring((wz)));
+                Process.Start(appFolder + programPath.Substring(lastSeparator));
             }
         }
     }
