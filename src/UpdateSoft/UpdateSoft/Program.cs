@@ -20,25 +20,25 @@ namespace UpdateSoft
                 int lastSeparator = programPath.LastIndexOf(Path.DirectorySeparatorChar);
                 string updateFolder = programPath.Substring(0, lastSeparator);
                 string appFolder = updateFolder.Substring(0, updateFolder.LastIndexOf(Path.DirectorySeparatorChar));
-                DirectoryInfo d = new DirectoryInfo(updateFolder);
-                FileInfo[] v = d.GetFiles();
-                foreach (FileInfo n in v)
+                DirectoryInfo directory = new DirectoryInfo(updateFolder);
+                FileInfo[] files = directory.GetFiles();
+                foreach (FileInfo file in files)
                 {
                     for (int i = 0; ; )
                     {
                         try
                         {
                             i++;
-                            string targetPath = appFolder + Path.DirectorySeparatorChar + n.Name;
+                            string targetPath = appFolder + Path.DirectorySeparatorChar + file.Name;
                             File.Delete(targetPath);
-                            n.MoveTo(targetPath);
+                            file.MoveTo(targetPath);
                         }
-                        catch (Exception t)
+                        catch (Exception ex)
                         {
                             if (i >= 3)
                             {
-                                string u = "尝试替换文件“" + n.Name + "”时出现错误：    \r\n" + t.Message + "\r\n    点确定继续！";
-                                MessageBox.Show(u);
+                                string message = "尝试替换文件“" + file.Name + "”时出现错误：    \r\n" + ex.Message + "\r\n    点确定继续！";
+                                MessageBox.Show(message);
                             }
                             continue;
                         }
